@@ -144,6 +144,27 @@ namespace Rockabilly.Collectioneer
 
 		private enum MapFontStyle{ NONE, SERIF, SANSSERIF, MONOSPACE, SPECIFIC };
 
+		/// <summary>  Map the folder tree named on the command line, showing progress in the
+		/// SliderBox unless in console mode.</summary>
+		[STAThread]
+		public static void Main(string[] args)
+		{
+			debut();
+			if(!configure(args))
+			{
+				printUsage();
+				return;
+			}
+			Console.Out.WriteLine(realityCheck());
+			if(!initialize()) return;
+			if(using_gui) thisSliderBox.Show();
+			if(relative_map) root_directory_relative = root_directory.Length;
+			if(tracking_progress) countFiles(new DirectoryInfo(root_directory));
+			explore(root_directory);
+			cleanUp();
+			thisSliderBox.Close();
+		}//close Main
+
 		/// <summary>
 		/// Adds every entry of each directory it reaches to file_count, which explore later uses to
 		/// report progress. It draws a spinner frame on each call.

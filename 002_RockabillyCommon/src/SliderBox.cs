@@ -105,7 +105,7 @@ namespace Rockabilly.Common {
             this.label_Progress.ForeColor = System.Drawing.Color.Lavender;
             this.label_Progress.Location = new System.Drawing.Point(48, 248);
             this.label_Progress.Name = "label_Progress";
-            this.label_Progress.Size = new System.Drawing.Size(488, 32);
+            this.label_Progress.Size = new System.Drawing.Size(488, 40);
             this.label_Progress.TabIndex = 2;
             this.label_Progress.Text = "#######################";
             this.label_Progress.TextAlign = System.Drawing.ContentAlignment.TopCenter;
