@@ -88,5 +88,34 @@ namespace Rockabilly.Tests
 			Assert.Contains("<li><a href=\"/sub/b.txt\">b.txt</a>", html);
 			Assert.EndsWith("</html>", html);
 		}
+
+		[Fact]
+		public void ProgressEndsAtOneHundredPercentWhenFilesComeBeforeFolders()
+		{
+			// Each folder lists its entries in the file system's own order; with six files and
+			// one folder in each of four folders, some file comes before its folder's subfolder.
+			for(int folder = 0; folder < 4; folder++)
+			{
+				for(int file = 0; file < 6; file++) makeFile("d" + folder + "/f" + file + ".txt");
+				makeFile("d" + folder + "/inner/g.txt");
+			}
+			MatchCollection percentages = Regex.Matches(run(tree, map, "-console"), @"\] (-?\d+)%");
+			Assert.Equal("100", percentages[percentages.Count - 1].Groups[1].Value);
+		}
+
+		[Theory]
+		[InlineData("", "pic.png", false)]
+		[InlineData("-font Verdana -bgdir bg", "bg/pic.png", true)]
+		public void StyleAndBackgroundFollowTheirSwitches(string switches, string background, bool fontGiven)
+		{
+			makeFile("a.txt");
+			string[] args = (tree + " " + map + " -console -bgimage pic.png " + switches).Trim().Split(' ');
+			run(args);
+			string html = File.ReadAllText(map);
+			Assert.Contains(" background=\"" + background + "\"", html);
+			Assert.Contains("\ttext-decoration:none;\r\n", html);
+			Assert.DoesNotContain(Rockabilly.Collectioneer.Cartography.UNSET, html);
+			Assert.Equal(fontGiven ? 2 : 0, Regex.Matches(html, "\tfont-family:Verdana;\r\n").Count);
+		}
 	}
 }

@@ -167,7 +167,8 @@ namespace Rockabilly.Collectioneer
 
 		/// <summary>
 		/// Adds every entry of each directory it reaches to file_count, which explore later uses to
-		/// report progress. It draws a spinner frame on each call.
+		/// report progress, and recurses into the entries that are directories. It draws a spinner
+		/// frame on each call.
 		/// </summary>
 		private static void countFiles(DirectoryInfo thisDI)
 		{
@@ -181,8 +182,8 @@ namespace Rockabilly.Collectioneer
 				DirectoryInfo thisDirInfo;
 				foreach(FileSystemInfo thisFSI in thisFSIList)
 				{
-					thisDirInfo = (DirectoryInfo)thisFSI;
-					countFiles(thisDirInfo);
+					thisDirInfo = thisFSI as DirectoryInfo;
+					if(thisDirInfo != null) countFiles(thisDirInfo);
 				}
 			}catch{}
 		}
@@ -490,9 +491,9 @@ namespace Rockabilly.Collectioneer
 					"<!--\r\n" +
 					"A\r\n" +
 					"\t{\r\n" +
-					"\ttext-decoration:none\r\n" +
+					"\ttext-decoration:none;\r\n" +
 					"\tcolor:\"" + fontColor + "\";\r\n" +
-					"\tfont-family:" + specificFont +";\r\n" +
+					(specificFont != UNSET ? "\tfont-family:" + specificFont +";\r\n" : "") +
 					"\t}\r\n" +
 					"-->\r\n" +
 					"</STYLE>" +
@@ -501,7 +502,7 @@ namespace Rockabilly.Collectioneer
 					"BODY\r\n" +
 					"\t{\r\n" +
 					"\tcolor:" + fontColor + ";\r\n" +
-					"\tfont-family:" + specificFont +";\r\n" +
+					(specificFont != UNSET ? "\tfont-family:" + specificFont +";\r\n" : "") +
 					"\t}\r\n" +
 					"-->\r\n" +
 					"</STYLE>\r\n");
@@ -510,7 +511,8 @@ namespace Rockabilly.Collectioneer
 				// The attributes sit inside the opening body tag, so they must be written before
 				// its closing ">".
 				if(backgroundColor != UNSET) output_file.Write(" bgcolor=\"" + backgroundColor + "\"");
-				if(backgroundImage != UNSET) output_file.Write(" background=\"" + backgroundImage + "\"");
+				// With -bgdir, the background image is taken to be in that subdirectory.
+				if(backgroundImage != UNSET) output_file.Write(" background=\"" + (backgroundDirectory != UNSET ? backgroundDirectory + "/" : "") + backgroundImage + "\"");
 				if(fontColor != UNSET) output_file.Write("  link=\"" + fontColor + "\" vlink=\"" + fontColor + "\" alink=\"" + fontColor + "\"");
 				output_file.Write(">\r\n");
 				// The base tag is written after the body tag opens, and with it links open in the
