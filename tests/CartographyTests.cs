@@ -4,6 +4,12 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
+// Mono's Windows Forms walks the windows under the pointer while it holds the X server, and loops
+// for ever, with every X client stuck, when another process's window goes away during the walk.
+// The box that a test shows and the one that a window-mode run shows must not meet, so the tests
+// run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Rockabilly.Tests
 {
 	/// <summary>
