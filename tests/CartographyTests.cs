@@ -77,10 +77,11 @@ namespace Rockabilly.Tests
 		[Theory]
 		[InlineData("-h")]
 		[InlineData("-bogus")]
+		[InlineData("-font")]
 		public void UsageIsPrintedInsteadOfAMap(string badSwitch)
 		{
 			makeFile("a.txt");
-			string output = run("-console", badSwitch, tree, map);
+			string output = run("-console", tree, map, badSwitch);
 			Assert.Contains("Usage:\r\nCartography <Root of Subtree> [Output FileName]", output);
 			Assert.False(File.Exists(map));
 		}

@@ -318,8 +318,8 @@ namespace Rockabilly.Collectioneer
 				}else if(args[large_loop_i].CompareTo(SWITCH_font) == 0)
 				{
 					// Value switches consume the next argument, so that argument is never itself
-					// parsed as a switch or a path.
-					large_loop_i++;
+					// parsed as a switch or a path. A value switch with nothing after it is an error.
+					if(++large_loop_i >= args.Length) return false;
 					switch(args[large_loop_i].ToUpper())
 					{
 						case "NONE":
@@ -344,22 +344,22 @@ namespace Rockabilly.Collectioneer
 					Console.Out.WriteLine(BulletLine('·', 3, "Set font to " + specificFont));
 				}else if(args[large_loop_i].CompareTo(SWITCH_fontColor) == 0)
 				{
-					large_loop_i++;
+					if(++large_loop_i >= args.Length) return false;
 					fontColor = args[large_loop_i];
 					Console.Out.WriteLine(BulletLine('·', 3, "Set font color to " + fontColor));
 				}else if(args[large_loop_i].CompareTo(SWITCH_bgDir) == 0)
 				{
-					large_loop_i++;
+					if(++large_loop_i >= args.Length) return false;
 					backgroundDirectory = args[large_loop_i];
 					Console.Out.WriteLine(BulletLine('·', 3, "Set assumed background image subdirectory to " + backgroundDirectory));
 				}else if(args[large_loop_i].CompareTo(SWITCH_bgImage) == 0)
 				{
-					large_loop_i++;
+					if(++large_loop_i >= args.Length) return false;
 					backgroundImage = args[large_loop_i];
 					Console.Out.WriteLine(BulletLine('·', 3, "Set background image to " + backgroundImage));
 				}else if(args[large_loop_i].CompareTo(SWITCH_bgColor) == 0)
 				{
-					large_loop_i++;
+					if(++large_loop_i >= args.Length) return false;
 					backgroundColor = args[large_loop_i];
 					Console.Out.WriteLine(BulletLine('·', 3, "Set background color to " + backgroundColor));
 				}else
@@ -492,7 +492,7 @@ namespace Rockabilly.Collectioneer
 					"A\r\n" +
 					"\t{\r\n" +
 					"\ttext-decoration:none;\r\n" +
-					"\tcolor:\"" + fontColor + "\";\r\n" +
+					"\tcolor:" + fontColor + ";\r\n" +
 					(specificFont != UNSET ? "\tfont-family:" + specificFont +";\r\n" : "") +
 					"\t}\r\n" +
 					"-->\r\n" +
