@@ -246,7 +246,7 @@ namespace Rockabilly.Collectioneer
 		{
 			Console.Out.WriteLine(BulletLine("Parsing Command Line Arguments"));
 			int large_loop_i;
-			bool outputIsSet=false;
+			bool rootIsSet=false;
 			for(large_loop_i=0; large_loop_i < args.Length; large_loop_i++)
 			{
 				// if usage switch is set, return false
@@ -367,9 +367,8 @@ namespace Rockabilly.Collectioneer
 					// An unrecognised dash argument is an error rather than a path. This keeps a
 					// mistyped switch from being taken as a directory name.
 					if(args[large_loop_i].StartsWith("-")){ return false; }
-					// outputIsSet is actually set once the root has been taken. From then on, bare
-					// arguments name the output file.
-					if(outputIsSet)
+					// Once the root has been taken, bare arguments name the output file.
+					if(rootIsSet)
 					{
 						output_filename = args[large_loop_i];
 						Console.Out.WriteLine(BulletLine('·', 3, "Will write output file " + output_filename));
@@ -377,7 +376,7 @@ namespace Rockabilly.Collectioneer
 					else
 					{
 						root_directory = args[large_loop_i];
-						outputIsSet = true;
+						rootIsSet = true;
 						Console.Out.WriteLine(BulletLine('·', 3, "Will begin mapping from " + root_directory));
 					}
 				}//close else
