@@ -546,27 +546,27 @@ namespace Rockabilly.Collectioneer
 
 			try
 			{
-				string link, display_string;
+				string link;
 				// Directories are listed and recursed into, while anything else is treated as a
 				// file. That gives the nested ol/ul structure, with one inner list per directory.
 				if(Directory.Exists(subtree_root))
 				{
 					FileInfo thisFile = new FileInfo(subtree_root);
-					string[] dirs;
+					string[] entries;
 					try
 					{
-						dirs = Directory.GetFileSystemEntries(thisFile.FullName);
+						entries = Directory.GetFileSystemEntries(thisFile.FullName);
 					}catch(Exception e)
 					{
 						// When a directory cannot be read, its entries are replaced by message
 						// strings. These are not directories, so they are listed as names in the
 						// map instead of failing the whole run.
-						dirs = new string[]{"Cartography encountered a problem creating this portion of the map.", "The following error occurred", e.ToString()};
+						entries = new string[]{"Cartography encountered a problem creating this portion of the map.", "The following error occurred", e.ToString()};
 					}
 					link = subtree_root;
 					if(sorting)
 					{
-						bubbleSort(dirs, dirs.Length);
+						bubbleSort(entries, entries.Length);
 					}
 					if(relative_map)
 					{
@@ -588,21 +588,16 @@ namespace Rockabilly.Collectioneer
 					}
 					newLine();
 					openList();
-					for(int explore_i = 0; explore_i < dirs.Length; explore_i++)
+					for(int explore_i = 0; explore_i < entries.Length; explore_i++)
 					{
-						display_string = dirs[explore_i];
-						// strip off the directory prefix, list only the name.
-						int substr_start = display_string.LastIndexOf(@"\") + 1;
-						display_string = display_string.Substring(substr_start);
 						// recursive loop continues, y'all
-						string next_dir = dirs[explore_i];
 						// The depth goes up around the recursive call, so the child's lines are
 						// indented one tab deeper.
 						indent_count++;
 						// Hidden entries are skipped only when omitting is on. A skipped hidden
 						// directory is not descended into.
-						if(!omit_invisible_files || (new FileInfo(dirs[explore_i]).Attributes & FileAttributes.Hidden) != FileAttributes.Hidden)
-							explore(next_dir);
+						if(!omit_invisible_files || (new FileInfo(entries[explore_i]).Attributes & FileAttributes.Hidden) != FileAttributes.Hidden)
+							explore(entries[explore_i]);
 						indent_count--;
 					}//close for - looping through all of the files in the directory
 					// every time we recurse we just finished a directory.  Let's wrap it up.
