@@ -458,18 +458,18 @@ namespace Rockabilly.Collectioneer
 		public static void bubbleSort(String[] string_array, int length)
 		{
 			string temp;
-			int ha, la;
-			int fin = length - 1;
+			int pass, i;
+			int last = length - 1;
 
-			for(ha = 0; ha < fin; ha++)
+			for(pass = 0; pass < last; pass++)
 			{
-				for(la = 0; la < fin; la++)
+				for(i = 0; i < last; i++)
 				{
-					if(string_array[la].CompareTo(string_array[la+1]) > 0)
+					if(string_array[i].CompareTo(string_array[i+1]) > 0)
 					{
-						temp = string_array[la];
-						string_array[la] = string_array[la+1];
-						string_array[la+1] = temp;
+						temp = string_array[i];
+						string_array[i] = string_array[i+1];
+						string_array[i+1] = temp;
 					}
 				}
 			}
