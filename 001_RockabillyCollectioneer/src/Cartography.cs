@@ -191,10 +191,10 @@ namespace Rockabilly.Collectioneer
 		/// <summary>  Report an introductory message on the command line.</summary>
 		private static void debut()
 		{
-			Rockabilly.Common.ConsoleColorSystem.ConsoleColorSystem.SetColor(9);
+			Rockabilly.Common.ConsoleColorSystem.ConsoleColorSystem.SetColor(ConsoleColor.Blue);
 			Console.Out.WriteLine(WrapperBox(Banner("Sampleworks")
 				+ "\r\n" + Cartography.TITLESTRING));
-			Rockabilly.Common.ConsoleColorSystem.ConsoleColorSystem.SetColor(15);
+			Rockabilly.Common.ConsoleColorSystem.ConsoleColorSystem.SetColor(ConsoleColor.White);
 			Console.Out.WriteLine(WordBox(Cartography.CREDITSTRING, 2));
 			Console.Out.WriteLine(ExclaimIcon("This is the shareware version of "
 				+ "Cartography."));

@@ -1,15 +1,14 @@
 namespace Rockabilly.Common.ConsoleColorSystem {
 	/// <summary>
-	/// Console colours by their Windows console colour numbers.
+	/// The console's colours.
 	/// </summary>
 	public class ConsoleColorSystem
 	{
 		/// <summary>
-		/// Sets the console's text colour from a Windows console colour number
-		/// (9 is bright blue, 15 white), the numbers that System.ConsoleColor uses.
+		/// Sets the console's text colour.
 		/// </summary>
-		public static void SetColor(int color) {
-			System.Console.ForegroundColor = (System.ConsoleColor)color;
+		public static void SetColor(System.ConsoleColor color) {
+			System.Console.ForegroundColor = color;
 		}
 	}
 }
